@@ -1,0 +1,15 @@
+using ProtoBuf;
+using System.Runtime.Serialization;
+
+namespace CYVITIX.Dialplans.Contract.Models.CallFlowAudio
+{
+    [DataContract]
+    public class UpdateCallFlowAudioResponse
+    {
+        /// <summary>
+        /// CallFlowAudio
+        /// </summary>
+        [DataMember(Order = 1)]
+        public CallFlowAudioResponse CallFlowAudio { get; set; } = new CallFlowAudioResponse();
+    }
+}

@@ -1,0 +1,17 @@
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
+using Npgsql.EntityFrameworkCore.PostgreSQL.Metadata;
+using CYVITIX.DialplanPostgres;
+
+#nullable disable
+
+namespace CYVITIX.Service.Datastore.Postgres.Migrations
+{
+    [DbContext(typeof(DialplanDbContext))]
+    [Migration("20250710053130_AddedTeamDiversionColoum-and-Order-Coloum-TeamSubModule-Table")]
+    public partial class AddedTeamDiversionColoumandOrderColoumTeamSubModuleTable : Migration
+    {
+    }
+}

@@ -1,0 +1,13 @@
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
+
+#nullable disable
+
+namespace CYVITIX.DialplanPostgres.Migrations
+{
+    [DbContext(typeof(DialplanDbContext))]
+    [Migration("20240220095225_callFlow_newColumn")]
+    public partial class callFlow_newColumn : Migration
+    {
+    }
+}
