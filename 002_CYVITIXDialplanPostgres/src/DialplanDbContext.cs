@@ -3,6 +3,7 @@ using Microsoft.Extensions.Logging;
 using ServiceRegister;
 using CYVITIX.DialplanPostgres.BaseEntities;
 using CYVITIX.DialplanPostgres.DomainModels;
+using CYVITIX.DialplanPostgres.DatabaseSetup.Configurations;
 
 namespace CYVITIX.DialplanPostgres
 {

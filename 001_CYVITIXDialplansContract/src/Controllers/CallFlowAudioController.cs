@@ -10,6 +10,7 @@ using CYVITIX.Service.Base.Models;
 using CYVITIX.Service.Base.Models.Responses;
 using CYVITIX.Service.Base.Services.Context;
 using CYVITIX.Service.Base.Services.Discovery;
+using CallFlowAudioResponse = CYVITIX.Dialplans.Contract.Models.CallFlowAudio.CallFlowAudioResponse;
 
 namespace CYVITIX.Dialplans.Contract.Controllers;
 

@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using ProtoBuf.Grpc;
 using CYVITIX.Dialplans.Contract.Models;
 using CYVITIX.Dialplans.Contract.Models.CallFlowAudio;
+using CallFlowAudioResponse = CYVITIX.Dialplans.Contract.Models.CallFlowAudio.CallFlowAudioResponse;
 
 namespace CYVITIX.Dialplans.Contract.Services;
 

@@ -3,6 +3,7 @@ using System.Threading.Tasks;
 using ProtoBuf.Grpc;
 using CYVITIX.Dialplans.Contract.Models;
 using CYVITIX.Dialplans.Contract.Models.CallQueue;
+using CallQueueResponse = CYVITIX.Dialplans.Contract.Models.CallQueue.CallQueueResponse;
 
 namespace CYVITIX.Dialplans.Contract.Services;
 

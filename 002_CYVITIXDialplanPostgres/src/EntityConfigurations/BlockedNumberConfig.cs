@@ -5,9 +5,18 @@ using Microsoft.EntityFrameworkCore.Metadata.Builders;
 namespace CYVITIX.DialplanPostgres.EntityConfigurations
 {
     /// <summary>
-    /// No configuration beyond EF Core conventions is applied for this entity.
+    /// Maps the tenant's blocked-number record; the numbers are a PostgreSQL text array.
     /// </summary>
     public class BlockedNumberConfig : IEntityTypeConfiguration<BlockedNumber>
     {
+        public void Configure(EntityTypeBuilder<BlockedNumber> builder)
+        {
+            // Primary key
+            builder.HasKey(bn => bn.Id);
+            builder.HasIndex(bn => new { bn.Id, bn.TenantCode }).IsUnique();
+
+            // Properties
+            builder.Property(bn => bn.Numbers).HasColumnType("text[]");
+        }
     }
 }

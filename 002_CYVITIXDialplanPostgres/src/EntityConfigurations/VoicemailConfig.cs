@@ -28,7 +28,7 @@ namespace CYVITIX.DialplanPostgres.EntityConfigurations
             // Add index for efficient lookup by mailbox extension
             builder.HasIndex(vm => vm.MailboxExtension)
                    .HasDatabaseName("idx_voicemails_mailbox_extension")
-                   .HasFilter("[is_deleted] = 0");
+                   .HasFilter("is_deleted = false");
 
         }
     }

@@ -4,6 +4,7 @@ using System;
 using System.Linq.Expressions;
 using System.Text.Json;
 using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.ChangeTracking;
 using Microsoft.EntityFrameworkCore.Metadata.Builders;
 using Microsoft.EntityFrameworkCore.Storage.ValueConversion;
 using Npgsql;
@@ -51,6 +52,28 @@ namespace CYVITIX.DialplanPostgres.Extensions
             propertyBuilder.Metadata.SetValueConverter(converter);
 
             propertyBuilder.HasMaxLength(maxLength);
+
+            return propertyBuilder;
+        }
+
+        /// <summary>
+        /// Stores a class (e.g. a list of value objects) as JSON in a jsonb column.
+        /// </summary>
+        /// <typeparam name="T">Type of the property held as JSON</typeparam>
+        /// <param name="propertyBuilder">Provide the model property information which needs to be stored as jsonb</param>
+        public static PropertyBuilder<T> HasJsonbClassConversion<T>(this PropertyBuilder<T> propertyBuilder) where T : class
+        {
+            ValueConverter<T, string> converter = new(
+                value => JsonSerializer.Serialize(value, (JsonSerializerOptions)null),
+                json => JsonSerializer.Deserialize<T>(json, (JsonSerializerOptions)null));
+
+            // Compares by JSON, so a change inside the list is seen as a change of the column.
+            ValueComparer<T> comparer = new(
+                (left, right) => JsonSerializer.Serialize(left, (JsonSerializerOptions)null) == JsonSerializer.Serialize(right, (JsonSerializerOptions)null),
+                value => JsonSerializer.Serialize(value, (JsonSerializerOptions)null).GetHashCode(),
+                value => JsonSerializer.Deserialize<T>(JsonSerializer.Serialize(value, (JsonSerializerOptions)null), (JsonSerializerOptions)null));
+
+            propertyBuilder.HasConversion(converter, comparer).HasColumnType("jsonb");
 
             return propertyBuilder;
         }

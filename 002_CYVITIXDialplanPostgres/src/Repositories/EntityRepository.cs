@@ -714,7 +714,7 @@ namespace CYVITIX.DialplanPostgres.Repositories
         /// entity's own property names, not from the input string. A null, empty or "desc"
         /// direction gives "DESC"; anything else gives "ASC".
         /// </summary>
-        public (string OrderBy, string ValidDirection) SanitizeOrderBy(string orderBy, string orderDirection)
+        public (string orderBy, string orderDirection) SanitizeOrderBy(string orderBy, string orderDirection)
         {
             var direction = string.IsNullOrEmpty(orderDirection) || orderDirection.Equals("desc", StringComparison.OrdinalIgnoreCase)
                 ? "DESC"

@@ -4,6 +4,8 @@ using System.Runtime.Serialization;
 using CYVITIX.Dialplans.Contract.Models.CallFlowAudio;
 using CYVITIX.Dialplans.Contract.Models.ScheduleProfile;
 using CYVITIX.Dialplans.Contract.Models.TeamDialplan;
+using CallFlowAudioData = CYVITIX.Dialplans.Contract.Models.CallFlowAudio.CallFlowAudioData;
+using ScheduleProfileData = CYVITIX.Dialplans.Contract.Models.ScheduleProfile.ScheduleProfileData;
 
 namespace CYVITIX.Dialplans.Contract.Models.DDIDialplan
 {

@@ -10,7 +10,7 @@ namespace CYVITIX.Dialplans.Contract.Models.RouteDstination
     /// Error is overridden to sit at slot 1 and stay out of JSON; the list below is its own member.
     /// </summary>
     [DataContract]
-    public class GetAllRouteDestinationByTenantResponse : DialplanGenericListResponse<RouteDestination>
+    public class GetAllRouteDestinationByTenantResponse : DialplanGenericListResponse<RouteDestinationResponse>
     {
         [DataMember(Order = 1)]
         [JsonIgnore]

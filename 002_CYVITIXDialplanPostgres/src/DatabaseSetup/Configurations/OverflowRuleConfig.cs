@@ -26,13 +26,13 @@ public class OverflowRuleConfig : IEntityTypeConfiguration<OverflowRule>
         // Enum values are converted for storage with a 100-character limit, the same as ActionApp
         // below.
         builder.Property(o => o.TriggerEvent)
-            .HasEnumConversion(100);
+            .HasEnumConversion<Enums.RoutingTriggerEvent>(100);
 
         builder.Property(o => o.PriorityOrder)
             .IsRequired();
 
         builder.Property(o => o.ActionApp)
-            .HasEnumConversion(100);
+            .HasEnumConversion<Enums.RoutingActionType>(100);
 
         builder.Property(o => o.ActionAppData)
             .HasMaxLength(1000);

@@ -7,6 +7,8 @@
 // </auto-generated>
 //------------------------------------------------------------------------------
 
+using System;
+using System.Collections.Generic;
 using Microsoft.EntityFrameworkCore.Migrations;
 
 #nullable disable
@@ -16,6 +18,348 @@ namespace CYVITIX.Service.Datastore.Postgres.Migrations
     /// <inheritdoc />
     public partial class dialplan_entities : Migration
     {
+        /// <inheritdoc />
+        protected override void Up(MigrationBuilder migrationBuilder)
+        {
+            migrationBuilder.EnsureSchema(
+                name: "dialplan");
+
+            migrationBuilder.CreateTable(
+                name: "blocked_numbers",
+                schema: "dialplan",
+                columns: table => new
+                {
+                    id = table.Column<string>(type: "text", nullable: false),
+                    name = table.Column<string>(type: "text", nullable: true),
+                    description = table.Column<string>(type: "text", nullable: true),
+                    numbers = table.Column<List<string>>(type: "text[]", nullable: true),
+                    created_date = table.Column<DateTime>(type: "timestamp with time zone", nullable: true),
+                    created_by = table.Column<string>(type: "character varying(55)", maxLength: 55, nullable: true),
+                    modified_date = table.Column<DateTime>(type: "timestamp with time zone", nullable: true),
+                    modified_by = table.Column<string>(type: "character varying(55)", maxLength: 55, nullable: true),
+                    is_deleted = table.Column<bool>(type: "boolean", nullable: false),
+                    deleted_date_time = table.Column<DateTime>(type: "timestamp with time zone", nullable: true),
+                    tenant_code = table.Column<string>(type: "character varying(55)", maxLength: 55, nullable: true)
+                },
+                constraints: table =>
+                {
+                    table.PrimaryKey("pk_blocked_numbers", x => x.id);
+                });
+
+            migrationBuilder.CreateTable(
+                name: "call_flow_audios",
+                schema: "dialplan",
+                columns: table => new
+                {
+                    id = table.Column<string>(type: "text", nullable: false),
+                    name = table.Column<string>(type: "character varying(100)", maxLength: 100, nullable: false),
+                    priority_order = table.Column<int>(type: "integer", nullable: false),
+                    audio_type = table.Column<string>(type: "character varying(50)", maxLength: 50, nullable: false),
+                    audio_file_path = table.Column<string>(type: "character varying(255)", maxLength: 255, nullable: true),
+                    text_to_speech = table.Column<string>(type: "character varying(2000)", maxLength: 2000, nullable: true),
+                    description = table.Column<string>(type: "character varying(255)", maxLength: 255, nullable: true),
+                    created_date = table.Column<DateTime>(type: "timestamp with time zone", nullable: true),
+                    created_by = table.Column<string>(type: "character varying(55)", maxLength: 55, nullable: true),
+                    modified_date = table.Column<DateTime>(type: "timestamp with time zone", nullable: true),
+                    modified_by = table.Column<string>(type: "character varying(55)", maxLength: 55, nullable: true),
+                    is_deleted = table.Column<bool>(type: "boolean", nullable: false),
+                    deleted_date_time = table.Column<DateTime>(type: "timestamp with time zone", nullable: true),
+                    tenant_code = table.Column<string>(type: "character varying(55)", maxLength: 55, nullable: true)
+                },
+                constraints: table =>
+                {
+                    table.PrimaryKey("pk_call_flow_audios", x => x.id);
+                });
+
+            migrationBuilder.CreateTable(
+                name: "call_queues",
+                schema: "dialplan",
+                columns: table => new
+                {
+                    id = table.Column<string>(type: "text", nullable: false),
+                    name = table.Column<string>(type: "character varying(100)", maxLength: 100, nullable: false),
+                    ring_strategy = table.Column<string>(type: "character varying(50)", maxLength: 50, nullable: false),
+                    max_wait_time_seconds = table.Column<int>(type: "integer", nullable: false),
+                    max_queue_size = table.Column<int>(type: "integer", nullable: false),
+                    music_on_hold_class = table.Column<string>(type: "character varying(100)", maxLength: 100, nullable: true),
+                    entry_announcement_audio_path = table.Column<string>(type: "character varying(255)", maxLength: 255, nullable: true),
+                    entry_announcement_text = table.Column<string>(type: "text", nullable: true),
+                    periodic_caller_announcement_file_path = table.Column<string>(type: "character varying(255)", maxLength: 255, nullable: true),
+                    periodic_caller_announcement_text = table.Column<string>(type: "character varying(1000)", maxLength: 1000, nullable: true),
+                    periodic_caller_announcement_frequency_seconds = table.Column<int>(type: "integer", nullable: true),
+                    connecting_caller_announcement_file_path = table.Column<string>(type: "character varying(255)", maxLength: 255, nullable: true),
+                    connecting_caller_announcement_text = table.Column<string>(type: "character varying(1000)", maxLength: 1000, nullable: true),
+                    created_date = table.Column<DateTime>(type: "timestamp with time zone", nullable: true),
+                    created_by = table.Column<string>(type: "character varying(55)", maxLength: 55, nullable: true),
+                    modified_date = table.Column<DateTime>(type: "timestamp with time zone", nullable: true),
+                    modified_by = table.Column<string>(type: "character varying(55)", maxLength: 55, nullable: true),
+                    is_deleted = table.Column<bool>(type: "boolean", nullable: false),
+                    deleted_date_time = table.Column<DateTime>(type: "timestamp with time zone", nullable: true),
+                    tenant_code = table.Column<string>(type: "character varying(55)", maxLength: 55, nullable: true)
+                },
+                constraints: table =>
+                {
+                    table.PrimaryKey("pk_call_queues", x => x.id);
+                });
+
+            migrationBuilder.CreateTable(
+                name: "schedule_profiles",
+                schema: "dialplan",
+                columns: table => new
+                {
+                    id = table.Column<string>(type: "text", nullable: false),
+                    name = table.Column<string>(type: "character varying(100)", maxLength: 100, nullable: false),
+                    timezone = table.Column<string>(type: "text", nullable: true),
+                    business_hours = table.Column<string>(type: "jsonb", nullable: true),
+                    holidays = table.Column<string>(type: "jsonb", nullable: true),
+                    created_date = table.Column<DateTime>(type: "timestamp with time zone", nullable: true),
+                    created_by = table.Column<string>(type: "character varying(55)", maxLength: 55, nullable: true),
+                    modified_date = table.Column<DateTime>(type: "timestamp with time zone", nullable: true),
+                    modified_by = table.Column<string>(type: "character varying(55)", maxLength: 55, nullable: true),
+                    is_deleted = table.Column<bool>(type: "boolean", nullable: false),
+                    deleted_date_time = table.Column<DateTime>(type: "timestamp with time zone", nullable: true),
+                    tenant_code = table.Column<string>(type: "character varying(55)", maxLength: 55, nullable: true)
+                },
+                constraints: table =>
+                {
+                    table.PrimaryKey("pk_schedule_profiles", x => x.id);
+                });
+
+            migrationBuilder.CreateTable(
+                name: "voicemails",
+                schema: "dialplan",
+                columns: table => new
+                {
+                    id = table.Column<string>(type: "text", nullable: false),
+                    name = table.Column<string>(type: "character varying(100)", maxLength: 100, nullable: false),
+                    greeting_audio_path = table.Column<string>(type: "character varying(255)", maxLength: 255, nullable: true),
+                    greeting_text = table.Column<string>(type: "character varying(1000)", maxLength: 1000, nullable: true),
+                    storage_path = table.Column<string>(type: "character varying(255)", maxLength: 255, nullable: false),
+                    email_notification_addresses = table.Column<string>(type: "character varying(1000)", maxLength: 1000, nullable: true),
+                    email_template_id = table.Column<string>(type: "text", nullable: true),
+                    mailbox_extension = table.Column<string>(type: "character varying(20)", maxLength: 20, nullable: true),
+                    voicemail_pin = table.Column<string>(type: "character varying(20)", maxLength: 20, nullable: true, defaultValue: "1234"),
+                    recording_enabled = table.Column<bool>(type: "boolean", nullable: false),
+                    transcription_enabled = table.Column<bool>(type: "boolean", nullable: false),
+                    created_date = table.Column<DateTime>(type: "timestamp with time zone", nullable: true),
+                    created_by = table.Column<string>(type: "character varying(55)", maxLength: 55, nullable: true),
+                    modified_date = table.Column<DateTime>(type: "timestamp with time zone", nullable: true),
+                    modified_by = table.Column<string>(type: "character varying(55)", maxLength: 55, nullable: true),
+                    is_deleted = table.Column<bool>(type: "boolean", nullable: false),
+                    deleted_date_time = table.Column<DateTime>(type: "timestamp with time zone", nullable: true),
+                    tenant_code = table.Column<string>(type: "character varying(55)", maxLength: 55, nullable: true)
+                },
+                constraints: table =>
+                {
+                    table.PrimaryKey("pk_voicemails", x => x.id);
+                });
+
+            migrationBuilder.CreateTable(
+                name: "route_destinations",
+                schema: "dialplan",
+                columns: table => new
+                {
+                    id = table.Column<string>(type: "text", nullable: false),
+                    route_type = table.Column<string>(type: "character varying(20)", maxLength: 20, nullable: false),
+                    name = table.Column<string>(type: "character varying(100)", maxLength: 100, nullable: false),
+                    timezone = table.Column<string>(type: "text", nullable: true),
+                    call_queue_id = table.Column<string>(type: "text", nullable: true),
+                    voicemail_config_id = table.Column<string>(type: "text", nullable: true),
+                    route_code = table.Column<string>(type: "character varying(10)", maxLength: 10, nullable: true),
+                    parent_route_destination_id = table.Column<string>(type: "text", nullable: true),
+                    created_date = table.Column<DateTime>(type: "timestamp with time zone", nullable: true),
+                    created_by = table.Column<string>(type: "character varying(55)", maxLength: 55, nullable: true),
+                    modified_date = table.Column<DateTime>(type: "timestamp with time zone", nullable: true),
+                    modified_by = table.Column<string>(type: "character varying(55)", maxLength: 55, nullable: true),
+                    is_deleted = table.Column<bool>(type: "boolean", nullable: false),
+                    deleted_date_time = table.Column<DateTime>(type: "timestamp with time zone", nullable: true),
+                    tenant_code = table.Column<string>(type: "character varying(55)", maxLength: 55, nullable: true)
+                },
+                constraints: table =>
+                {
+                    table.PrimaryKey("pk_route_destinations", x => x.id);
+                    table.ForeignKey(
+                        name: "fk_route_destinations_call_queues_call_queue_id",
+                        column: x => x.call_queue_id,
+                        principalSchema: "dialplan",
+                        principalTable: "call_queues",
+                        principalColumn: "id",
+                        onDelete: ReferentialAction.SetNull);
+                    table.ForeignKey(
+                        name: "fk_route_destinations_route_destinations_parent_route_destinat",
+                        column: x => x.parent_route_destination_id,
+                        principalSchema: "dialplan",
+                        principalTable: "route_destinations",
+                        principalColumn: "id",
+                        onDelete: ReferentialAction.Restrict);
+                    table.ForeignKey(
+                        name: "fk_route_destinations_voicemails_voicemail_config_id",
+                        column: x => x.voicemail_config_id,
+                        principalSchema: "dialplan",
+                        principalTable: "voicemails",
+                        principalColumn: "id",
+                        onDelete: ReferentialAction.SetNull);
+                });
+
+            migrationBuilder.CreateTable(
+                name: "overflow_rules",
+                schema: "dialplan",
+                columns: table => new
+                {
+                    id = table.Column<string>(type: "text", nullable: false),
+                    source_route_destination_id = table.Column<string>(type: "text", nullable: false),
+                    trigger_event = table.Column<string>(type: "character varying(100)", maxLength: 100, nullable: false),
+                    action_app = table.Column<string>(type: "character varying(100)", maxLength: 100, nullable: false),
+                    action_app_data = table.Column<string>(type: "character varying(1000)", maxLength: 1000, nullable: true),
+                    priority_order = table.Column<int>(type: "integer", nullable: false),
+                    created_date = table.Column<DateTime>(type: "timestamp with time zone", nullable: true),
+                    created_by = table.Column<string>(type: "character varying(55)", maxLength: 55, nullable: true),
+                    modified_date = table.Column<DateTime>(type: "timestamp with time zone", nullable: true),
+                    modified_by = table.Column<string>(type: "character varying(55)", maxLength: 55, nullable: true),
+                    is_deleted = table.Column<bool>(type: "boolean", nullable: false),
+                    deleted_date_time = table.Column<DateTime>(type: "timestamp with time zone", nullable: true),
+                    tenant_code = table.Column<string>(type: "character varying(55)", maxLength: 55, nullable: true)
+                },
+                constraints: table =>
+                {
+                    table.PrimaryKey("pk_overflow_rules", x => x.id);
+                    table.ForeignKey(
+                        name: "fk_overflow_rules_route_destinations_source_route_destination_",
+                        column: x => x.source_route_destination_id,
+                        principalSchema: "dialplan",
+                        principalTable: "route_destinations",
+                        principalColumn: "id",
+                        onDelete: ReferentialAction.Cascade);
+                });
+
+            migrationBuilder.CreateTable(
+                name: "routing_rules",
+                schema: "dialplan",
+                columns: table => new
+                {
+                    id = table.Column<string>(type: "text", nullable: false),
+                    route_destination_id = table.Column<string>(type: "text", nullable: false),
+                    priority_order = table.Column<int>(type: "integer", nullable: false),
+                    is_enabled = table.Column<bool>(type: "boolean", nullable: false),
+                    description = table.Column<string>(type: "character varying(255)", maxLength: 255, nullable: true),
+                    action_app = table.Column<string>(type: "character varying(100)", maxLength: 100, nullable: true),
+                    action_app_data = table.Column<string>(type: "character varying(1000)", maxLength: 1000, nullable: true),
+                    on_action_success_trigger_event = table.Column<string>(type: "character varying(100)", maxLength: 100, nullable: true),
+                    on_action_failure_trigger_event = table.Column<string>(type: "character varying(100)", maxLength: 100, nullable: true),
+                    created_date = table.Column<DateTime>(type: "timestamp with time zone", nullable: true),
+                    created_by = table.Column<string>(type: "character varying(55)", maxLength: 55, nullable: true),
+                    modified_date = table.Column<DateTime>(type: "timestamp with time zone", nullable: true),
+                    modified_by = table.Column<string>(type: "character varying(55)", maxLength: 55, nullable: true),
+                    is_deleted = table.Column<bool>(type: "boolean", nullable: false),
+                    deleted_date_time = table.Column<DateTime>(type: "timestamp with time zone", nullable: true),
+                    tenant_code = table.Column<string>(type: "character varying(55)", maxLength: 55, nullable: true)
+                },
+                constraints: table =>
+                {
+                    table.PrimaryKey("pk_routing_rules", x => x.id);
+                    table.ForeignKey(
+                        name: "fk_routing_rules_route_destinations_route_destination_id",
+                        column: x => x.route_destination_id,
+                        principalSchema: "dialplan",
+                        principalTable: "route_destinations",
+                        principalColumn: "id",
+                        onDelete: ReferentialAction.Cascade);
+                });
+
+            migrationBuilder.CreateIndex(
+                name: "ix_blocked_numbers_id_tenant_code",
+                schema: "dialplan",
+                table: "blocked_numbers",
+                columns: new[] { "id", "tenant_code" },
+                unique: true);
+
+            migrationBuilder.CreateIndex(
+                name: "ix_call_flow_audios_id_tenant_code",
+                schema: "dialplan",
+                table: "call_flow_audios",
+                columns: new[] { "id", "tenant_code" },
+                unique: true);
+
+            migrationBuilder.CreateIndex(
+                name: "ix_call_queues_id_tenant_code",
+                schema: "dialplan",
+                table: "call_queues",
+                columns: new[] { "id", "tenant_code" },
+                unique: true);
+
+            migrationBuilder.CreateIndex(
+                name: "ix_overflow_rules_id_tenant_code",
+                schema: "dialplan",
+                table: "overflow_rules",
+                columns: new[] { "id", "tenant_code" },
+                unique: true);
+
+            migrationBuilder.CreateIndex(
+                name: "ix_overflow_rules_source_route_destination_id_trigger_event_pr",
+                schema: "dialplan",
+                table: "overflow_rules",
+                columns: new[] { "source_route_destination_id", "trigger_event", "priority_order" });
+
+            migrationBuilder.CreateIndex(
+                name: "ix_route_destinations_call_queue_id",
+                schema: "dialplan",
+                table: "route_destinations",
+                column: "call_queue_id");
+
+            migrationBuilder.CreateIndex(
+                name: "ix_route_destinations_id_tenant_code",
+                schema: "dialplan",
+                table: "route_destinations",
+                columns: new[] { "id", "tenant_code" },
+                unique: true);
+
+            migrationBuilder.CreateIndex(
+                name: "ix_route_destinations_parent_route_destination_id",
+                schema: "dialplan",
+                table: "route_destinations",
+                column: "parent_route_destination_id");
+
+            migrationBuilder.CreateIndex(
+                name: "ix_route_destinations_voicemail_config_id",
+                schema: "dialplan",
+                table: "route_destinations",
+                column: "voicemail_config_id");
+
+            migrationBuilder.CreateIndex(
+                name: "ix_routing_rules_id_tenant_code",
+                schema: "dialplan",
+                table: "routing_rules",
+                columns: new[] { "id", "tenant_code" },
+                unique: true);
+
+            migrationBuilder.CreateIndex(
+                name: "ix_routing_rules_route_destination_id_priority_order",
+                schema: "dialplan",
+                table: "routing_rules",
+                columns: new[] { "route_destination_id", "priority_order" });
+
+            migrationBuilder.CreateIndex(
+                name: "ix_schedule_profiles_id_tenant_code",
+                schema: "dialplan",
+                table: "schedule_profiles",
+                columns: new[] { "id", "tenant_code" },
+                unique: true);
+
+            migrationBuilder.CreateIndex(
+                name: "idx_voicemails_mailbox_extension",
+                schema: "dialplan",
+                table: "voicemails",
+                column: "mailbox_extension",
+                filter: "is_deleted = false");
+
+            migrationBuilder.CreateIndex(
+                name: "ix_voicemails_id_tenant_code",
+                schema: "dialplan",
+                table: "voicemails",
+                columns: new[] { "id", "tenant_code" },
+                unique: true);
+        }
+
         /// <inheritdoc />
         protected override void Down(MigrationBuilder migrationBuilder)
         {
