@@ -18,6 +18,15 @@ internal static class ServiceResults
         return string.IsNullOrEmpty(requestTenantCode) ? context.RequestHeaders?.GetValue(ApiController.TenantHeader) : requestTenantCode;
     }
 
+    /// <summary>
+    /// Reads a member name of the enum, in any case; numbers and unknown names give false.
+    /// </summary>
+    public static bool TryParseName<TEnum>(string name, out TEnum value) where TEnum : struct, Enum
+    {
+        value = default;
+        return Enum.GetNames<TEnum>().Any(member => member.Equals(name, StringComparison.OrdinalIgnoreCase)) && Enum.TryParse(name, true, out value);
+    }
+
     public static DialplanGenericResponse<T> NotFound<T>(string entityName, string id)
     {
         return new(new GrpcError { Status = StatusCodes.Status404NotFound, Code = "NotFound", Message = $"{entityName} '{id}' not found" });

@@ -119,7 +119,7 @@ public class CallFlowAudioController : ApiController
             return FormatResponse(response.Error);
         }
 
-        return StatusCode(StatusCodes.Status201Created, FormatResponse(response, nameof(CreateCallFlowAudioAsync)));
+        return StatusCode(StatusCodes.Status201Created, response);
     }
 
     /// <summary>

@@ -42,11 +42,13 @@ namespace CYVITIX.Dialplans.Contract.Models.CallFlowAudio
         /// <summary>
         /// File Data
         /// </summary>
+        [DataMember(Order = 7)]
         public byte[]? FileData { get; set; }
 
         /// <summary>
         /// File name
         /// </summary>
+        [DataMember(Order = 8)]
         public string? FileName { get; set; }
     }
 }
