@@ -175,6 +175,7 @@ namespace CYVITIX.Dialplans.Contract.Controllers
                 return FormatResponse(new ServiceNotAvaliableResponse(nameof(IDialplanService)),
                     nameof(UpdateRouteDestinationAsync));
 
+            request.Id = id;
             var callContext = ConfigureCallContext(_requestData, cancellationToken);
             var result = await dialplanService.UpdateRouteDestinationAsync(request, callContext)
                 .ConfigureAwait(false);

@@ -3,7 +3,7 @@ using System.Runtime.Serialization;
 namespace CYVITIX.Dialplans.Contract.Models.RouteDstination
 {
     /// <summary>
-    /// Carries no Id, so the destination to update must be identified outside this message.
+    /// Id names the destination to update; the controller sets it from its route.
     /// </summary>
     [DataContract]
     public class UpdateRouteDestinationRequest
@@ -28,5 +28,8 @@ namespace CYVITIX.Dialplans.Contract.Models.RouteDstination
 
         [DataMember(Order = 7)]
         public string? TenantCode { get; set; }
+
+        [DataMember(Order = 8)]
+        public string Id { get; set; }
     }
 }
