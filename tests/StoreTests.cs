@@ -60,6 +60,9 @@ public class StoreTests
         change.MaxQueueSize = 42;
         await Database.Repository<CallQueue>().UpdatePartialAsync(change, default, q => q.MaxQueueSize);
         Assert.Equal(42, (await Database.Repository<CallQueue>().GetAsync(tenant, queue.Id)).MaxQueueSize);
+
+        var missing = new CallQueue { Id = Guid.NewGuid().ToString(), TenantCode = tenant, Name = "Gone" };
+        Assert.Null(await Database.Repository<CallQueue>().UpdatePartialAsync(missing, default, q => q.Name));
     }
 
     [Fact]

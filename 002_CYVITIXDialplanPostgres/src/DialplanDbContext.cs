@@ -72,7 +72,7 @@ namespace CYVITIX.DialplanPostgres
 				{
 					((IEntity)entry.Entity).CreatedDate = utcNow;
 				}
-				_logger.LogInformation("Executing 'SaveChangesAsync' for Entity '{entity}' with State {state}", nameof(IEntity), entry.State.ToString());
+				_logger.LogInformation("Executing 'SaveChangesAsync' for Entity '{entity}' with State {state}", entry.Entity.GetType().Name, entry.State.ToString());
 			}
 
 			return await base.SaveChangesAsync(cancellationToken).ConfigureAwait(false);

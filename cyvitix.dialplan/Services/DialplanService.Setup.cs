@@ -244,8 +244,6 @@ public partial class DialplanService
         if (error is not null)
         {
             log.Errors.Add($"{kind}: {error}");
-            // A part the store refused stays in the shared context; drop it so later parts save.
-            repository.GetContext().ChangeTracker.Clear();
             return null;
         }
 

@@ -47,7 +47,7 @@ namespace CYVITIX.DialplanPostgres.Extensions
             entityConfigurations ??= Enumerable.Empty<Type>();
             foreach (var entityConfig in entityConfigurations)
             {
-                var entityType = Array.Find(entityConfig.GetInterfaces(), i => i.GetGenericTypeDefinition() == configurationType);
+                var entityType = Array.Find(entityConfig.GetInterfaces(), i => i.IsConstructedGenericType && i.GetGenericTypeDefinition() == configurationType);
                 if (entityType != null)
                 {
                     var applyConfigMethodGenericTyped = applyConfigMethod.MakeGenericMethod(entityType.GenericTypeArguments[0]);

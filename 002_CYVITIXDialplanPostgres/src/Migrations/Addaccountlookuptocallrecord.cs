@@ -8,8 +8,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 namespace CYVITIX.DialplanPostgres.Migrations
 {
     /// <inheritdoc />
-    [DbContext(typeof(DialplanDbContext))]
-    [Migration("20240328095357_Add account lookup to callrecord")]
     public partial class Addaccountlookuptocallrecord : Migration
     {
         /// <inheritdoc />

@@ -4,8 +4,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 namespace CYVITIX.DialplanPostgres.Migrations;
 
 /// <inheritdoc />
-[DbContext(typeof(DialplanDbContext))]
-[Migration("20231017120234_CallRecord_CoachingTips")]
 public partial class CallRecord_CoachingTips : Migration
 {
     protected override void Up(MigrationBuilder migrationBuilder)

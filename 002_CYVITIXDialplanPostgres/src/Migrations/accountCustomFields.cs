@@ -7,8 +7,6 @@ using CYVITIX.DialplanPostgres;
 
 namespace CYVITIX.DialplanPostgres.Migrations
 {
-    [DbContext(typeof(DialplanDbContext))]
-    [Migration("20230731183452_accountCustomFields")]
     public partial class accountCustomFields : Migration
     {
         protected override void Up(MigrationBuilder migrationBuilder)

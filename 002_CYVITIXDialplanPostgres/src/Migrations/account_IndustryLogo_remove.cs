@@ -6,8 +6,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace CYVITIX.DialplanPostgres.Migrations
 {
-    [DbContext(typeof(DialplanDbContext))]
-    [Migration("20230801112535_account_IndustryLogo_remove")]
     public partial class account_IndustryLogo_remove : Migration
     {
         /// <summary>

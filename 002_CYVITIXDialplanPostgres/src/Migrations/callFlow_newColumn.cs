@@ -6,8 +6,6 @@ using CYVITIX.DialplanPostgres;
 
 namespace CYVITIX.DialplanPostgres.Migrations
 {
-    [Microsoft.EntityFrameworkCore.Infrastructure.DbContext(typeof(DialplanDbContext))]
-    [Microsoft.EntityFrameworkCore.Migrations.Migration("20240220095225_callFlow_newColumn")]
     /// <inheritdoc />
     public partial class callFlow_newColumn : Migration
     {

@@ -6,8 +6,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 namespace CYVITIX.DialplanPostgres.Migrations
 {
     /// <inheritdoc />
-    [DbContext(typeof(DialplanDbContext))]
-    [Migration("20230811080208_callRecord_duration")]
     public partial class callRecord_duration : Migration
     {
         /// <inheritdoc />

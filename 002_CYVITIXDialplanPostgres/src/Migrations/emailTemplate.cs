@@ -6,8 +6,6 @@ using Microsoft.EntityFrameworkCore.Migrations;
 
 namespace CYVITIX.DialplanPostgres.Migrations
 {
-    [DbContext(typeof(DialplanDbContext))]
-    [Migration("20230724130756_emailTemplate")]
     public partial class emailTemplate : Migration
     {
     }

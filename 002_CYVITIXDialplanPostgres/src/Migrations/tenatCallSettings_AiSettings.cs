@@ -12,9 +12,7 @@ namespace CYVITIX.DialplanPostgres.Migrations
     /// valid without a default. Down drops the column, so any stored AI settings are lost on
     /// rollback.
     /// </summary>
-    [DbContext(typeof(DialplanDbContext))]
-    [Migration("20241023094426_tenatCallSettings_AiSettings")]
-    public class tenatCallSettings_AiSettings : Migration
+    public partial class tenatCallSettings_AiSettings : Migration
     {
         /// <inheritdoc />
         protected override void Up(MigrationBuilder migrationBuilder)

@@ -43,7 +43,9 @@ namespace CYVITIX.DialplanPostgres.Repositories
             catch (Exception ex)
             {
                 _logger.LogError(ex, "Failed to add entity of type '{entityType}' and tenant code '{tenantCode}'.", typeof(TEntity).Name, tenantCode);
-                // Failures are logged and swallowed, so callers must check for a null result.
+                // Failures are logged and swallowed, so callers must check for a null result. The
+                // refused entity is no longer tracked, so a later save does not retry it.
+                Context.ChangeTracker.Clear();
                 return default!;
             }
         }
@@ -73,6 +75,7 @@ namespace CYVITIX.DialplanPostgres.Repositories
             catch (Exception e)
             {
                 _logger.LogError(e, "Failed to add range entity of type '{entityType}' and tenant code '{tenantCode}'.", typeof(TEntity).Name, tenantCode);
+                Context.ChangeTracker.Clear();
                 return default;
             }
         }
@@ -777,12 +780,12 @@ namespace CYVITIX.DialplanPostgres.Repositories
         /// </summary>
         ///<param name="entity">The entity to update with its partial-properties.</param>
         ///<param name="properties">An array of the property name to be updated.</param>
-        ///<returns>The entity that has beed updated.</returns>
+        ///<returns>The entity that has beed updated, or null when the save failed.</returns>
         public async Task<TEntity> UpdatePartialAsync(TEntity entity, CancellationToken cancellationToken = default, params Expression<Func<TEntity, object>>[] properties)
         {
-            // Begins a database transaction for this single save. A failure rolls it back and is
-            // only logged, so the caller still gets the entity back and cannot tell the write
-            // failed. The transaction is disposed in the finally block on every path.
+            // Begins a database transaction for this single save. A failure rolls it back, is
+            // logged and returns null. The transaction is disposed in the finally block on every
+            // path.
             IDbContextTransaction transaction = Context.Database.BeginTransaction();
 
             try
@@ -827,10 +830,10 @@ namespace CYVITIX.DialplanPostgres.Repositories
                 {
                     _logger.LogError("Partial Update failed for entity id:  " + entity.Id);
                     transaction.Rollback();
+                    return default!;
                 }
 
-                // The entry is null only if Context.Entry itself threw. On every other path it
-                // holds the entity instance the caller passed in.
+                // After a successful save the entry holds the entity instance the caller passed in.
                 return entityEntry!.Entity;
             }
             finally
