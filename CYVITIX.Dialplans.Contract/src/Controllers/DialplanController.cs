@@ -22,21 +22,21 @@ namespace CYVITIX.Dialplans.Contract.Controllers
     [ApiController]
     public class DialplanController : ApiController
     {
-        private readonly IDiscoverableService<IDialplanService> _dialplanServiceServiceDiscovery;
+        private readonly IDiscoverableService<IDialplanService> _dialplanServiceDiscovery;
         private readonly IRequestData _requestData;
 
         /// <summary>
         /// Construtor do DialplanController.
         /// </summary>
-        /// <param name="dialplanServiceServiceDiscovery">Discovery para localizar o DialplanService.</param>
+        /// <param name="dialplanServiceDiscovery">Discovery para localizar o DialplanService.</param>
         /// <param name="logger">Logger para registrar eventos do controller.</param>
         public DialplanController(
-            IDiscoverableService<IDialplanService> dialplanServiceServiceDiscovery,
+            IDiscoverableService<IDialplanService> dialplanServiceDiscovery,
             ILogger<DialplanController> logger,
             IRequestData requestData)
             : base(logger)
         {
-            _dialplanServiceServiceDiscovery = dialplanServiceServiceDiscovery;
+            _dialplanServiceDiscovery = dialplanServiceDiscovery;
             _requestData = requestData;
         }
 
@@ -59,7 +59,7 @@ namespace CYVITIX.Dialplans.Contract.Controllers
                 return BadRequest("Request body is required");
             }
 
-            var dialplanService = await _dialplanServiceServiceDiscovery.GetServiceAsync(cancellationToken);
+            var dialplanService = await _dialplanServiceDiscovery.GetServiceAsync(cancellationToken);
 
             if (dialplanService == null)
                 return FormatResponse(new ServiceNotAvaliableResponse(nameof(IDialplanService)), nameof(SetupTeamAsync));
@@ -92,7 +92,7 @@ namespace CYVITIX.Dialplans.Contract.Controllers
                 return BadRequest("Request body is required");
             }
 
-            var dialplanService = await _dialplanServiceServiceDiscovery.GetServiceAsync(cancellationToken);
+            var dialplanService = await _dialplanServiceDiscovery.GetServiceAsync(cancellationToken);
 
             if (dialplanService == null)
                 return FormatResponse(new ServiceNotAvaliableResponse(nameof(IDialplanService)), nameof(SetupDDIAsync));

@@ -21,21 +21,21 @@ namespace CYVITIX.Dialplans.Contract.Controllers
     [ApiController]
     public class RouteDestinationController : ApiController
     {
-        private readonly IDiscoverableService<IDialplanService> _dialplanServiceServiceDiscovery;
+        private readonly IDiscoverableService<IDialplanService> _dialplanServiceDiscovery;
         private readonly IRequestData _requestData;
 
         /// <summary>
         /// Construtor do RouteDestinationController.
         /// </summary>
-        /// <param name="dialplanServiceServiceDiscovery">Discovery para localizar o DialplanService.</param>
+        /// <param name="dialplanServiceDiscovery">Discovery para localizar o DialplanService.</param>
         /// <param name="logger">Logger para registrar eventos do controller.</param>
         public RouteDestinationController(
-            IDiscoverableService<IDialplanService> dialplanServiceServiceDiscovery,
+            IDiscoverableService<IDialplanService> dialplanServiceDiscovery,
             ILogger<RouteDestinationController> logger,
             IRequestData requestData)
             : base(logger)
         {
-            _dialplanServiceServiceDiscovery = dialplanServiceServiceDiscovery;
+            _dialplanServiceDiscovery = dialplanServiceDiscovery;
             _requestData = requestData;
         }
 
@@ -56,7 +56,7 @@ namespace CYVITIX.Dialplans.Contract.Controllers
             CancellationToken cancellationToken = default)
         {
 
-            var dialplanService = await _dialplanServiceServiceDiscovery.GetServiceAsync(cancellationToken)
+            var dialplanService = await _dialplanServiceDiscovery.GetServiceAsync(cancellationToken)
                 .ConfigureAwait(false);
 
             if (dialplanService == null)
@@ -87,7 +87,7 @@ namespace CYVITIX.Dialplans.Contract.Controllers
             CancellationToken cancellationToken = default)
         {
 
-            var dialplanService = await _dialplanServiceServiceDiscovery.GetServiceAsync(cancellationToken)
+            var dialplanService = await _dialplanServiceDiscovery.GetServiceAsync(cancellationToken)
                 .ConfigureAwait(false);
 
             if (dialplanService == null)
@@ -126,7 +126,7 @@ namespace CYVITIX.Dialplans.Contract.Controllers
             CancellationToken cancellationToken = default)
         {
 
-            var dialplanService = await _dialplanServiceServiceDiscovery.GetServiceAsync(cancellationToken)
+            var dialplanService = await _dialplanServiceDiscovery.GetServiceAsync(cancellationToken)
                 .ConfigureAwait(false);
 
             if (dialplanService == null)
@@ -168,7 +168,7 @@ namespace CYVITIX.Dialplans.Contract.Controllers
             CancellationToken cancellationToken = default)
         {
 
-            var dialplanService = await _dialplanServiceServiceDiscovery.GetServiceAsync(cancellationToken)
+            var dialplanService = await _dialplanServiceDiscovery.GetServiceAsync(cancellationToken)
                 .ConfigureAwait(false);
 
             if (dialplanService == null)
@@ -203,7 +203,7 @@ namespace CYVITIX.Dialplans.Contract.Controllers
             CancellationToken cancellationToken = default)
         {
 
-            var dialplanService = await _dialplanServiceServiceDiscovery.GetServiceAsync(cancellationToken)
+            var dialplanService = await _dialplanServiceDiscovery.GetServiceAsync(cancellationToken)
                 .ConfigureAwait(false);
 
             if (dialplanService == null)
