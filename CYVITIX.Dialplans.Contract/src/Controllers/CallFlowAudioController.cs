@@ -46,10 +46,10 @@ public class CallFlowAudioController : ApiController
     /// <returns>An <see cref="IActionResult"/> containing the call flow audio creation details.</returns>
     [HttpPost]
     [Consumes("multipart/form-data")]
-    [ProducesResponseType(typeof(GenericResponse<CallFlowAudioResponse>), 201)]
-    [ProducesResponseType(typeof(GenericResponse<CallFlowAudioResponse>), 400)]
-    [ProducesResponseType(typeof(GenericResponse<CallFlowAudioResponse>), 500)]
-    [ProducesResponseType(typeof(ServiceNotAvaliableResponse), 503)]
+    [ProducesResponseType(typeof(GenericResponse<CallFlowAudioResponse>), StatusCodes.Status201Created)]
+    [ProducesResponseType(typeof(GenericResponse<CallFlowAudioResponse>), StatusCodes.Status400BadRequest)]
+    [ProducesResponseType(typeof(GenericResponse<CallFlowAudioResponse>), StatusCodes.Status500InternalServerError)]
+    [ProducesResponseType(typeof(ServiceNotAvaliableResponse), StatusCodes.Status503ServiceUnavailable)]
     public async Task<IActionResult> CreateCallFlowAudioAsync([FromForm] CreateCallFlowAudioRequest request, CancellationToken cancellationToken = default)
     {
         _logger.LogInformation("AudioFile is null: {IsNull}, FileName: {FileName}, Length: {Length}", 
@@ -130,9 +130,9 @@ public class CallFlowAudioController : ApiController
     /// <param name="cancellationToken">Cancellation token.</param>
     /// <returns>An <see cref="IActionResult"/> containing the call flow audio file details.</returns>
     [HttpGet("{id}")]
-    [ProducesResponseType(typeof(GenericResponse<GetCallFlowAudioResponse>), 200)]
-    [ProducesResponseType(typeof(GenericResponse<GetCallFlowAudioResponse>), 404)]
-    [ProducesResponseType(typeof(ServiceNotAvaliableResponse), 503)]
+    [ProducesResponseType(typeof(GenericResponse<GetCallFlowAudioResponse>), StatusCodes.Status200OK)]
+    [ProducesResponseType(typeof(GenericResponse<GetCallFlowAudioResponse>), StatusCodes.Status404NotFound)]
+    [ProducesResponseType(typeof(ServiceNotAvaliableResponse), StatusCodes.Status503ServiceUnavailable)]
     public async Task<IActionResult> GetCallFlowAudioByIdAsync([FromRoute] string id, [FromQuery] string tenantCode, CancellationToken cancellationToken = default)
     {
         var callFlowAudioService = await _callFlowAudioServiceDiscovery.GetServiceAsync(cancellationToken).ConfigureAwait(false);
@@ -166,8 +166,8 @@ public class CallFlowAudioController : ApiController
     /// <param name="cancellationToken">Cancellation token.</param>
     /// <returns>An <see cref="IActionResult"/> containing the call flow audio files.</returns>
     [HttpGet]
-    [ProducesResponseType(typeof(GenericResponse<GetAllCallFlowAudioResponse>), 200)]
-    [ProducesResponseType(typeof(ServiceNotAvaliableResponse), 503)]
+    [ProducesResponseType(typeof(GenericResponse<GetAllCallFlowAudioResponse>), StatusCodes.Status200OK)]
+    [ProducesResponseType(typeof(ServiceNotAvaliableResponse), StatusCodes.Status503ServiceUnavailable)]
     public async Task<IActionResult> GetAllCallFlowAudiosAsync([FromQuery] string tenantCode, [FromQuery] string audioType, CancellationToken cancellationToken = default)
     {
         var callFlowAudioService = await _callFlowAudioServiceDiscovery.GetServiceAsync(cancellationToken).ConfigureAwait(false);
@@ -203,10 +203,10 @@ public class CallFlowAudioController : ApiController
     /// <returns>An <see cref="IActionResult"/> containing the updated call flow audio details.</returns>
     [HttpPut("{id}")]
     [Consumes("multipart/form-data")]
-    [ProducesResponseType(typeof(GenericResponse<UpdateCallFlowAudioResponse>), 200)]
-    [ProducesResponseType(typeof(GenericResponse<UpdateCallFlowAudioResponse>), 404)]
-    [ProducesResponseType(typeof(GenericResponse<UpdateCallFlowAudioResponse>), 400)]
-    [ProducesResponseType(typeof(ServiceNotAvaliableResponse), 503)]
+    [ProducesResponseType(typeof(GenericResponse<UpdateCallFlowAudioResponse>), StatusCodes.Status200OK)]
+    [ProducesResponseType(typeof(GenericResponse<UpdateCallFlowAudioResponse>), StatusCodes.Status404NotFound)]
+    [ProducesResponseType(typeof(GenericResponse<UpdateCallFlowAudioResponse>), StatusCodes.Status400BadRequest)]
+    [ProducesResponseType(typeof(ServiceNotAvaliableResponse), StatusCodes.Status503ServiceUnavailable)]
     public async Task<IActionResult> UpdateCallFlowAudioAsync([FromRoute] string id, [FromForm] UpdateCallFlowAudioWebRequest request, [FromQuery] string tenantCode, CancellationToken cancellationToken = default)
     {
         var callFlowAudioService = await _callFlowAudioServiceDiscovery.GetServiceAsync(cancellationToken).ConfigureAwait(false);
@@ -280,9 +280,9 @@ public class CallFlowAudioController : ApiController
     /// <param name="cancellationToken">Cancellation token.</param>
     /// <returns>An <see cref="IActionResult"/> containing the deleted call flow audio details.</returns>
     [HttpDelete("{id}")]
-    [ProducesResponseType(typeof(GenericResponse<DeleteCallFlowAudioResponse>), 200)]
-    [ProducesResponseType(typeof(GenericResponse<DeleteCallFlowAudioResponse>), 404)]
-    [ProducesResponseType(typeof(ServiceNotAvaliableResponse), 503)]
+    [ProducesResponseType(typeof(GenericResponse<DeleteCallFlowAudioResponse>), StatusCodes.Status200OK)]
+    [ProducesResponseType(typeof(GenericResponse<DeleteCallFlowAudioResponse>), StatusCodes.Status404NotFound)]
+    [ProducesResponseType(typeof(ServiceNotAvaliableResponse), StatusCodes.Status503ServiceUnavailable)]
     public async Task<IActionResult> DeleteCallFlowAudioAsync([FromRoute] string id, [FromQuery] string tenantCode, CancellationToken cancellationToken = default)
     {
         var callFlowAudioService = await _callFlowAudioServiceDiscovery.GetServiceAsync(cancellationToken).ConfigureAwait(false);

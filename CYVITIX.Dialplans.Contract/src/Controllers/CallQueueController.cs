@@ -1,4 +1,5 @@
 using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Logging;
 using CYVITIX.Dialplans.Contract.Models;
@@ -40,10 +41,10 @@ public class CallQueueController : ApiController
     /// <param name="cancellationToken">Cancellation token.</param>
     /// <returns>An <see cref="IActionResult"/> containing the call queue creation details.</returns>
     [HttpPost]
-    [ProducesResponseType(typeof(GenericResponse<CYVITIX.Dialplans.Contract.Models.CallQueue.CallQueueResponse>), 201)]
-    [ProducesResponseType(typeof(GenericResponse<CYVITIX.Dialplans.Contract.Models.CallQueue.CallQueueResponse>), 400)]
-    [ProducesResponseType(typeof(GenericResponse<CYVITIX.Dialplans.Contract.Models.CallQueue.CallQueueResponse>), 500)]
-    [ProducesResponseType(typeof(ServiceNotAvaliableResponse), 503)]
+    [ProducesResponseType(typeof(GenericResponse<CYVITIX.Dialplans.Contract.Models.CallQueue.CallQueueResponse>), StatusCodes.Status201Created)]
+    [ProducesResponseType(typeof(GenericResponse<CYVITIX.Dialplans.Contract.Models.CallQueue.CallQueueResponse>), StatusCodes.Status400BadRequest)]
+    [ProducesResponseType(typeof(GenericResponse<CYVITIX.Dialplans.Contract.Models.CallQueue.CallQueueResponse>), StatusCodes.Status500InternalServerError)]
+    [ProducesResponseType(typeof(ServiceNotAvaliableResponse), StatusCodes.Status503ServiceUnavailable)]
     public async Task<IActionResult> CreateCallQueueAsync([FromBody] CYVITIX.Dialplans.Contract.Models.CallQueue.CallQueueData request, CancellationToken cancellationToken = default)
     {
         var callQueueService = await _callQueueServiceDiscovery.GetServiceAsync(cancellationToken).ConfigureAwait(false);
@@ -71,9 +72,9 @@ public class CallQueueController : ApiController
     /// <param name="cancellationToken">Cancellation token.</param>
     /// <returns>An <see cref="IActionResult"/> containing the call queue details.</returns>
     [HttpGet("{id}")]
-    [ProducesResponseType(typeof(GenericResponse<CYVITIX.Dialplans.Contract.Models.CallQueue.GetCallQueueResponse>), 200)]
-    [ProducesResponseType(typeof(GenericResponse<CYVITIX.Dialplans.Contract.Models.CallQueue.GetCallQueueResponse>), 404)]
-    [ProducesResponseType(typeof(ServiceNotAvaliableResponse), 503)]
+    [ProducesResponseType(typeof(GenericResponse<CYVITIX.Dialplans.Contract.Models.CallQueue.GetCallQueueResponse>), StatusCodes.Status200OK)]
+    [ProducesResponseType(typeof(GenericResponse<CYVITIX.Dialplans.Contract.Models.CallQueue.GetCallQueueResponse>), StatusCodes.Status404NotFound)]
+    [ProducesResponseType(typeof(ServiceNotAvaliableResponse), StatusCodes.Status503ServiceUnavailable)]
     public async Task<IActionResult> GetCallQueueByIdAsync([FromRoute] string id, [FromQuery] string tenantCode, CancellationToken cancellationToken = default)
     {
         var callQueueService = await _callQueueServiceDiscovery.GetServiceAsync(cancellationToken).ConfigureAwait(false);
@@ -106,8 +107,8 @@ public class CallQueueController : ApiController
     /// <param name="cancellationToken">Cancellation token.</param>
     /// <returns>An <see cref="IActionResult"/> containing the call queues.</returns>
     [HttpGet]
-    [ProducesResponseType(typeof(GenericResponse<CYVITIX.Dialplans.Contract.Models.CallQueue.GetAllCallQueueByTenantResponse>), 200)]
-    [ProducesResponseType(typeof(ServiceNotAvaliableResponse), 503)]
+    [ProducesResponseType(typeof(GenericResponse<CYVITIX.Dialplans.Contract.Models.CallQueue.GetAllCallQueueByTenantResponse>), StatusCodes.Status200OK)]
+    [ProducesResponseType(typeof(ServiceNotAvaliableResponse), StatusCodes.Status503ServiceUnavailable)]
     public async Task<IActionResult> GetAllCallQueuesByTenantAsync([FromQuery] string tenantCode, CancellationToken cancellationToken = default)
     {
         var callQueueService = await _callQueueServiceDiscovery.GetServiceAsync(cancellationToken).ConfigureAwait(false);
@@ -140,10 +141,10 @@ public class CallQueueController : ApiController
     /// <param name="cancellationToken">Cancellation token.</param>
     /// <returns>An <see cref="IActionResult"/> containing the updated call queue details.</returns>
     [HttpPut("{id}")]
-    [ProducesResponseType(typeof(GenericResponse<CYVITIX.Dialplans.Contract.Models.CallQueue.UpdateCallQueueResponse>), 200)]
-    [ProducesResponseType(typeof(GenericResponse<CYVITIX.Dialplans.Contract.Models.CallQueue.UpdateCallQueueResponse>), 404)]
-    [ProducesResponseType(typeof(GenericResponse<CYVITIX.Dialplans.Contract.Models.CallQueue.UpdateCallQueueResponse>), 400)]
-    [ProducesResponseType(typeof(ServiceNotAvaliableResponse), 503)]
+    [ProducesResponseType(typeof(GenericResponse<CYVITIX.Dialplans.Contract.Models.CallQueue.UpdateCallQueueResponse>), StatusCodes.Status200OK)]
+    [ProducesResponseType(typeof(GenericResponse<CYVITIX.Dialplans.Contract.Models.CallQueue.UpdateCallQueueResponse>), StatusCodes.Status404NotFound)]
+    [ProducesResponseType(typeof(GenericResponse<CYVITIX.Dialplans.Contract.Models.CallQueue.UpdateCallQueueResponse>), StatusCodes.Status400BadRequest)]
+    [ProducesResponseType(typeof(ServiceNotAvaliableResponse), StatusCodes.Status503ServiceUnavailable)]
     public async Task<IActionResult> UpdateCallQueueAsync([FromRoute] string id, [FromBody] CYVITIX.Dialplans.Contract.Models.CallQueue.UpdateCallQueueRequest request, CancellationToken cancellationToken = default)
     {
         var callQueueService = await _callQueueServiceDiscovery.GetServiceAsync(cancellationToken).ConfigureAwait(false);
@@ -174,9 +175,9 @@ public class CallQueueController : ApiController
     /// <param name="cancellationToken">Cancellation token.</param>
     /// <returns>An <see cref="IActionResult"/> containing the deleted call queue details.</returns>
     [HttpDelete("{id}")]
-    [ProducesResponseType(typeof(GenericResponse<CYVITIX.Dialplans.Contract.Models.CallQueue.DeleteCallQueueResponse>), 200)]
-    [ProducesResponseType(typeof(GenericResponse<CYVITIX.Dialplans.Contract.Models.CallQueue.DeleteCallQueueResponse>), 404)]
-    [ProducesResponseType(typeof(ServiceNotAvaliableResponse), 503)]
+    [ProducesResponseType(typeof(GenericResponse<CYVITIX.Dialplans.Contract.Models.CallQueue.DeleteCallQueueResponse>), StatusCodes.Status200OK)]
+    [ProducesResponseType(typeof(GenericResponse<CYVITIX.Dialplans.Contract.Models.CallQueue.DeleteCallQueueResponse>), StatusCodes.Status404NotFound)]
+    [ProducesResponseType(typeof(ServiceNotAvaliableResponse), StatusCodes.Status503ServiceUnavailable)]
     public async Task<IActionResult> DeleteCallQueueAsync([FromRoute] string id, [FromQuery] string tenantCode, CancellationToken cancellationToken = default)
     {
         var callQueueService = await _callQueueServiceDiscovery.GetServiceAsync(cancellationToken).ConfigureAwait(false);

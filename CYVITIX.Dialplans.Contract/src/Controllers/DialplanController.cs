@@ -1,4 +1,5 @@
 using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Logging;
 using System;
@@ -48,8 +49,8 @@ namespace CYVITIX.Dialplans.Contract.Controllers
         /// <returns>Resultado do dialplan gerado</returns>
         [HttpPost("teamsetup")]
         [Consumes("application/json")]
-        [ProducesResponseType(typeof(ObjectResponse<TeamSetupResponse>), 200)]
-        [ProducesResponseType(typeof(ServiceNotAvaliableResponse), 503)]
+        [ProducesResponseType(typeof(ObjectResponse<TeamSetupResponse>), StatusCodes.Status200OK)]
+        [ProducesResponseType(typeof(ServiceNotAvaliableResponse), StatusCodes.Status503ServiceUnavailable)]
         public async Task<IActionResult> SetupTeamAsync(
             [FromBody] TeamSetupRequest request,
             CancellationToken cancellationToken = default)
@@ -81,8 +82,8 @@ namespace CYVITIX.Dialplans.Contract.Controllers
         /// <returns>Resultado do dialplan gerado</returns>
         [HttpPost("ddisetup")]
         [Consumes("application/json")]
-        [ProducesResponseType(typeof(ObjectResponse<DDISetupResponse>), 200)]
-        [ProducesResponseType(typeof(ServiceNotAvaliableResponse), 503)]
+        [ProducesResponseType(typeof(ObjectResponse<DDISetupResponse>), StatusCodes.Status200OK)]
+        [ProducesResponseType(typeof(ServiceNotAvaliableResponse), StatusCodes.Status503ServiceUnavailable)]
         public async Task<IActionResult> SetupDDIAsync(
             [FromBody] DDISetupRequest request,
             CancellationToken cancellationToken = default)

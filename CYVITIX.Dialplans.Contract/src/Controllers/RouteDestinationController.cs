@@ -1,4 +1,5 @@
 using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Logging;
 using System;
@@ -48,8 +49,8 @@ namespace CYVITIX.Dialplans.Contract.Controllers
         /// <param name="cancellationToken">Token de cancelamento da requisição</param>
         /// <returns>RouteDestinationResponse ou erro</returns>
         [HttpPost]
-        [ProducesResponseType(typeof(ObjectResponse<RouteDestinationResponse>), 201)]
-        [ProducesResponseType(typeof(ServiceNotAvaliableResponse), 503)]
+        [ProducesResponseType(typeof(ObjectResponse<RouteDestinationResponse>), StatusCodes.Status201Created)]
+        [ProducesResponseType(typeof(ServiceNotAvaliableResponse), StatusCodes.Status503ServiceUnavailable)]
         public async Task<IActionResult> CreateRouteDestinationAsync(
             [FromRoute] string tenantId,
             [FromBody] RouteDestinationRequest request,
@@ -80,8 +81,8 @@ namespace CYVITIX.Dialplans.Contract.Controllers
         /// <param name="cancellationToken">Token de cancelamento da requisição</param>
         /// <returns>Lista de destinos de roteamento</returns>
         [HttpGet]
-        [ProducesResponseType(typeof(ObjectResponse<GetAllRouteDestinationByTenantResponse>), 200)]
-        [ProducesResponseType(typeof(ServiceNotAvaliableResponse), 503)]
+        [ProducesResponseType(typeof(ObjectResponse<GetAllRouteDestinationByTenantResponse>), StatusCodes.Status200OK)]
+        [ProducesResponseType(typeof(ServiceNotAvaliableResponse), StatusCodes.Status503ServiceUnavailable)]
         public async Task<IActionResult> GetRouteDestinationsByTenantAsync(
             [FromRoute] string tenantCode,
             CancellationToken cancellationToken = default)
@@ -117,9 +118,9 @@ namespace CYVITIX.Dialplans.Contract.Controllers
         /// <param name="cancellationToken">Token de cancelamento da requisição</param>
         /// <returns>Destino de roteamento ou null se não encontrado</returns>
         [HttpGet("{id}")]
-        [ProducesResponseType(typeof(ObjectResponse<RouteDestinationResponse>), 200)]
-        [ProducesResponseType(typeof(ServiceNotAvaliableResponse), 503)]
-        [ProducesResponseType(typeof(NotFoundResponse), 404)]
+        [ProducesResponseType(typeof(ObjectResponse<RouteDestinationResponse>), StatusCodes.Status200OK)]
+        [ProducesResponseType(typeof(ServiceNotAvaliableResponse), StatusCodes.Status503ServiceUnavailable)]
+        [ProducesResponseType(typeof(NotFoundResponse), StatusCodes.Status404NotFound)]
         public async Task<IActionResult> GetRouteDestinationByIdAsync(
             [FromRoute] string tenantCode,
             [FromRoute] string id,
@@ -158,9 +159,9 @@ namespace CYVITIX.Dialplans.Contract.Controllers
         /// <param name="cancellationToken">Token de cancelamento da requisição</param>
         /// <returns>Destino de roteamento atualizado</returns>
         [HttpPut("{id}")]
-        [ProducesResponseType(typeof(ObjectResponse<RouteDestinationResponse>), 200)]
-        [ProducesResponseType(typeof(ServiceNotAvaliableResponse), 503)]
-        [ProducesResponseType(typeof(NotFoundResponse), 404)]
+        [ProducesResponseType(typeof(ObjectResponse<RouteDestinationResponse>), StatusCodes.Status200OK)]
+        [ProducesResponseType(typeof(ServiceNotAvaliableResponse), StatusCodes.Status503ServiceUnavailable)]
+        [ProducesResponseType(typeof(NotFoundResponse), StatusCodes.Status404NotFound)]
         public async Task<IActionResult> UpdateRouteDestinationAsync(
             [FromRoute] string tenantId,
             [FromRoute] string id,
@@ -194,9 +195,9 @@ namespace CYVITIX.Dialplans.Contract.Controllers
         /// <param name="cancellationToken">Token de cancelamento da requisição</param>
         /// <returns>Sem conteúdo (204) se deletado com sucesso</returns>
         [HttpDelete("{id}")]
-        [ProducesResponseType(typeof(GenericResponse<GrpcResponse>), 204)]
-        [ProducesResponseType(typeof(ServiceNotAvaliableResponse), 503)]
-        [ProducesResponseType(typeof(NotFoundResponse), 404)]
+        [ProducesResponseType(typeof(GenericResponse<GrpcResponse>), StatusCodes.Status204NoContent)]
+        [ProducesResponseType(typeof(ServiceNotAvaliableResponse), StatusCodes.Status503ServiceUnavailable)]
+        [ProducesResponseType(typeof(NotFoundResponse), StatusCodes.Status404NotFound)]
         public async Task<IActionResult> DeleteRouteDestinationAsync(
             [FromRoute] string tenantCode,
             [FromRoute] string id,

@@ -1,4 +1,5 @@
 using Microsoft.AspNetCore.Authorization;
+using Microsoft.AspNetCore.Http;
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.Extensions.Logging;
 using System;
@@ -47,10 +48,10 @@ namespace CYVITIX.Dialplans.Contract.Controllers
         /// <param name="cancellationToken">Token de cancelamento da requisição</param>
         /// <returns>ScheduleProfileResponse ou erro</returns>
         [HttpPost]
-        [ProducesResponseType(typeof(GenericResponse<ScheduleProfileResponse>), 201)]
-        [ProducesResponseType(typeof(GenericResponse<ScheduleProfileResponse>), 400)]
-        [ProducesResponseType(typeof(GenericResponse<ScheduleProfileResponse>), 500)]
-        [ProducesResponseType(typeof(ServiceNotAvaliableResponse), 503)]
+        [ProducesResponseType(typeof(GenericResponse<ScheduleProfileResponse>), StatusCodes.Status201Created)]
+        [ProducesResponseType(typeof(GenericResponse<ScheduleProfileResponse>), StatusCodes.Status400BadRequest)]
+        [ProducesResponseType(typeof(GenericResponse<ScheduleProfileResponse>), StatusCodes.Status500InternalServerError)]
+        [ProducesResponseType(typeof(ServiceNotAvaliableResponse), StatusCodes.Status503ServiceUnavailable)]
         public async Task<IActionResult> CreateScheduleProfileAsync(
             [FromBody] ScheduleProfileData request,
             CancellationToken cancellationToken = default)
@@ -81,9 +82,9 @@ namespace CYVITIX.Dialplans.Contract.Controllers
         /// <param name="cancellationToken">Token de cancelamento da requisição</param>
         /// <returns>Perfil de agenda ou null se não encontrado</returns>
         [HttpGet("{id}")]
-        [ProducesResponseType(typeof(GenericResponse<GetScheduleProfileResponse>), 200)]
-        [ProducesResponseType(typeof(GenericResponse<GetScheduleProfileResponse>), 404)]
-        [ProducesResponseType(typeof(ServiceNotAvaliableResponse), 503)]
+        [ProducesResponseType(typeof(GenericResponse<GetScheduleProfileResponse>), StatusCodes.Status200OK)]
+        [ProducesResponseType(typeof(GenericResponse<GetScheduleProfileResponse>), StatusCodes.Status404NotFound)]
+        [ProducesResponseType(typeof(ServiceNotAvaliableResponse), StatusCodes.Status503ServiceUnavailable)]
         public async Task<IActionResult> GetScheduleProfileByIdAsync(
             [FromRoute] string id,
             [FromQuery] string tenantCode,
@@ -120,8 +121,8 @@ namespace CYVITIX.Dialplans.Contract.Controllers
         /// <param name="cancellationToken">Token de cancelamento da requisição</param>
         /// <returns>Lista de perfis de agenda</returns>
         [HttpGet]
-        [ProducesResponseType(typeof(GenericResponse<GetAllScheduleProfileByTenantResponse>), 200)]
-        [ProducesResponseType(typeof(ServiceNotAvaliableResponse), 503)]
+        [ProducesResponseType(typeof(GenericResponse<GetAllScheduleProfileByTenantResponse>), StatusCodes.Status200OK)]
+        [ProducesResponseType(typeof(ServiceNotAvaliableResponse), StatusCodes.Status503ServiceUnavailable)]
         public async Task<IActionResult> GetAllScheduleProfilesByTenantAsync(
             [FromQuery] string tenantCode,
             CancellationToken cancellationToken = default)
@@ -156,10 +157,10 @@ namespace CYVITIX.Dialplans.Contract.Controllers
         /// <param name="cancellationToken">Token de cancelamento da requisição</param>
         /// <returns>Perfil de agenda atualizado</returns>
         [HttpPut("{id}")]
-        [ProducesResponseType(typeof(GenericResponse<UpdateScheduleProfileResponse>), 200)]
-        [ProducesResponseType(typeof(GenericResponse<UpdateScheduleProfileResponse>), 404)]
-        [ProducesResponseType(typeof(GenericResponse<UpdateScheduleProfileResponse>), 400)]
-        [ProducesResponseType(typeof(ServiceNotAvaliableResponse), 503)]
+        [ProducesResponseType(typeof(GenericResponse<UpdateScheduleProfileResponse>), StatusCodes.Status200OK)]
+        [ProducesResponseType(typeof(GenericResponse<UpdateScheduleProfileResponse>), StatusCodes.Status404NotFound)]
+        [ProducesResponseType(typeof(GenericResponse<UpdateScheduleProfileResponse>), StatusCodes.Status400BadRequest)]
+        [ProducesResponseType(typeof(ServiceNotAvaliableResponse), StatusCodes.Status503ServiceUnavailable)]
         public async Task<IActionResult> UpdateScheduleProfileAsync(
             [FromRoute] string id,
             [FromBody] UpdateScheduleProfileRequest request,
@@ -193,9 +194,9 @@ namespace CYVITIX.Dialplans.Contract.Controllers
         /// <param name="cancellationToken">Token de cancelamento da requisição</param>
         /// <returns>Sem conteúdo (200) se deletado com sucesso</returns>
         [HttpDelete("{id}")]
-        [ProducesResponseType(typeof(GenericResponse<DeleteScheduleProfileResponse>), 200)]
-        [ProducesResponseType(typeof(GenericResponse<DeleteScheduleProfileResponse>), 404)]
-        [ProducesResponseType(typeof(ServiceNotAvaliableResponse), 503)]
+        [ProducesResponseType(typeof(GenericResponse<DeleteScheduleProfileResponse>), StatusCodes.Status200OK)]
+        [ProducesResponseType(typeof(GenericResponse<DeleteScheduleProfileResponse>), StatusCodes.Status404NotFound)]
+        [ProducesResponseType(typeof(ServiceNotAvaliableResponse), StatusCodes.Status503ServiceUnavailable)]
         public async Task<IActionResult> DeleteScheduleProfileAsync(
             [FromRoute] string id,
             [FromQuery] string tenantCode,
