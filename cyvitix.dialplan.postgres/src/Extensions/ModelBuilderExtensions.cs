@@ -47,10 +47,10 @@ namespace CYVITIX.DialplanPostgres.Extensions
             entityConfigurations ??= Enumerable.Empty<Type>();
             foreach (var entityConfig in entityConfigurations)
             {
-                var entityType = Array.Find(entityConfig.GetInterfaces(), i => i.IsConstructedGenericType && i.GetGenericTypeDefinition() == configurationType);
-                if (entityType != null)
+                var configurationInterface = Array.Find(entityConfig.GetInterfaces(), i => i.IsConstructedGenericType && i.GetGenericTypeDefinition() == configurationType);
+                if (configurationInterface != null)
                 {
-                    var applyConfigMethodGenericTyped = applyConfigMethod.MakeGenericMethod(entityType.GenericTypeArguments[0]);
+                    var applyConfigMethodGenericTyped = applyConfigMethod.MakeGenericMethod(configurationInterface.GenericTypeArguments[0]);
                     // Each configuration class needs a public parameterless constructor, or
                     // Activator.CreateInstance throws.
                     applyConfigMethodGenericTyped.Invoke(modelBuilder, new object[] { Activator.CreateInstance(entityConfig) });

@@ -31,7 +31,7 @@ namespace CYVITIX.DialplanPostgres.Extensions
             var i = Expression.Parameter(typeof(string), "i");
             // Enum.Parse throws on a stored string that matches no member, so renaming a member
             // breaks reading existing rows.
-            Expression<Func<string, T>> toEunm = Expression.Lambda<Func<string, T>>
+            Expression<Func<string, T>> toEnum = Expression.Lambda<Func<string, T>>
             (
                 Expression.Convert(
                     Expression.Call(
@@ -45,7 +45,7 @@ namespace CYVITIX.DialplanPostgres.Extensions
                 new[] { i }
             );
 
-            ValueConverter<T, string> converter = new(toString, toEunm);
+            ValueConverter<T, string> converter = new(toString, toEnum);
 
             propertyBuilder.HasConversion(converter);
             // Sets the converter on the metadata as well as through HasConversion.
