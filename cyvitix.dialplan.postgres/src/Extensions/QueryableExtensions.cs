@@ -76,7 +76,7 @@ namespace CYVITIX.DialplanPostgres.Extensions
                 new Type[] { typeof(T), propertyExpression.Type },
                 new Expression[] { source.Expression, orderByExpression });
 
-            // 3. Apply Expression
+            // Apply Expression
             return (IOrderedQueryable<T>)source.Provider.CreateQuery<T>(orderByCall);
         }
 

@@ -838,7 +838,7 @@ namespace CYVITIX.DialplanPostgres.Repositories
             }
             finally
             {
-                (transaction as IDisposable)!.Dispose();
+                transaction.Dispose();
             }
         }
         #endregion
